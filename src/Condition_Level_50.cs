@@ -1,0 +1,72 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+
+/// <summary>
+/// Two reds win and one blue fails. The failure is confirmed after a delay.
+/// </summary>
+public class Condition_Level_50 : MonoBehaviour
+{
+    [Header("> Level Complete Variables")]
+    [SerializeField] LED _ledRed_1;
+    [SerializeField] LED _ledRed_2;
+
+    [Header("> Level Failed Variables")]
+    [SerializeField] LED _ledBlue_1;
+    
+
+    private bool canLevelEnd;
+
+    void Start()
+    {
+        StartCoroutine(EnableLevelEnd());
+    }
+
+
+    void Update()
+    {
+        CheckLevelEnd();
+    }
+
+    private void CheckLevelEnd()
+    {
+        if (GameManager.instance.levelEnded || !canLevelEnd || GameManager.instance.levelFailed)
+        {
+            return;
+        }
+
+
+        // There is no return here. The win test below still runs, but it needs the blue LED off.
+        if (_ledBlue_1._ledState)
+        {
+            StartCoroutine(LevelFailedDoubleCheck());
+        }
+
+        if (_ledRed_1._ledState && _ledRed_2._ledState && !_ledBlue_1._ledState)
+        {
+            GameManager.instance.LevelEnded();
+            Debug.Log("Level Ended");
+        }
+    }
+
+    /// <summary>
+    /// Started every frame the blue LED is on. Fails only if it is still lit 0.1 s later.
+    /// </summary>
+    IEnumerator LevelFailedDoubleCheck()
+    {
+        yield return new WaitForSeconds(0.1f);
+        if (_ledBlue_1._ledState)
+        {
+            GameManager.instance.LevelFailed();
+            Debug.Log("Level Failed");
+
+        }
+    }
+
+    private IEnumerator EnableLevelEnd()
+    {
+        yield return new WaitForSeconds(1f);
+        canLevelEnd = true;
+    }
+}
