@@ -227,7 +227,7 @@ namespace UnityEngine
         }
     }
 
-    public class Transform : Component
+    public class Transform : Component, IEnumerable
     {
         private Transform _parent;
         internal readonly List<Transform> children = new List<Transform>();
@@ -252,6 +252,12 @@ namespace UnityEngine
         {
             get { return _parent == null ? localPosition : _parent.position + localPosition; }
             set { localPosition = _parent == null ? value : value - _parent.position; }
+        }
+
+        /// <summary>The children, as foreach over a Transform gives them in Unity.</summary>
+        public IEnumerator GetEnumerator()
+        {
+            return children.ToList().GetEnumerator();
         }
 
         public void SetParent(Transform newParent)
