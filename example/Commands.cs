@@ -227,6 +227,10 @@ public class Commands
     public static string Describe(GameObject target)
     {
         string text = target.name + ": " + (target.activeInHierarchy ? "shown" : "hidden");
+        if (EventSystem.current != null && EventSystem.current.currentSelectedGameObject == target)
+        {
+            text += " selected";
+        }
         foreach (Component c in target.GetComponents<Component>())
         {
             switch (c)

@@ -125,7 +125,7 @@ public class Capacitor : MonoBehaviour
 
     /// <summary>
     /// Counts from the current charge up to _type, so a partly charged capacitor finishes from
-    /// where it stopped. For example, with charge 2 and _type 5, four steps run before the charge
+    /// where it stopped. For example, with charge 2 and _type 5, three steps run before the charge
     /// is full.
     /// </summary>
     IEnumerator ChargeDelay(int _type)
@@ -134,11 +134,11 @@ public class Capacitor : MonoBehaviour
         {
             yield return new WaitForSeconds(_chargeDelay);
 
-            _material.mainTexture = _textures[i];
             if (_capacitorCharge < _type)
             {
                 _capacitorCharge++;
             }
+            _material.mainTexture = _textures[_capacitorCharge];
            
         }
     }
