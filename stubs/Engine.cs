@@ -514,7 +514,7 @@ namespace UnityEngine
                 }
                 return copy;
             }
-            if (type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && !(value is Delegate))
+            if (type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && type.Namespace?.StartsWith("System") != true)
             {
                 object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
                 CopyFields(value, copy, map);

@@ -225,6 +225,11 @@ namespace UnityEngine
         {
             return gameObject.GetComponent<T>();
         }
+
+        public T[] GetComponents<T>()
+        {
+            return gameObject.GetComponents<T>();
+        }
     }
 
     public class Transform : Component, IEnumerable
