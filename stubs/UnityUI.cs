@@ -136,7 +136,7 @@ namespace UnityEngine.UI
         {
         }
 
-        private bool _isOn;
+        private bool _isOn = true;
 
         public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
 
