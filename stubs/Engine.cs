@@ -36,11 +36,6 @@ namespace UnityEngine
             sceneBuilders[buildIndex] = build;
         }
 
-        public static int sceneCount
-        {
-            get { return sceneBuilders.Count; }
-        }
-
         /// <summary>Takes an object built during a scene build out of the scene: it becomes an asset that
         /// gets no life cycle and serves Instantiate.</summary>
         public static GameObject Prefab(GameObject go)

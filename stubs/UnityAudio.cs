@@ -18,7 +18,6 @@ namespace UnityEngine
         public AudioClip clip;
         public Audio.AudioMixerGroup outputAudioMixerGroup;
         public bool loop;
-        public float volume = 1f;
 
         /// <summary>True from Play until Stop, or until a clip that does not loop has run its length.</summary>
         public bool isPlaying

@@ -24,11 +24,6 @@ namespace UnityEngine
         {
             get { return new Vector2(0f, 0f); }
         }
-
-        public override string ToString()
-        {
-            return "(" + x.ToString("F2") + ", " + y.ToString("F2") + ")";
-        }
     }
 
     public struct Vector3
@@ -62,11 +57,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b)
         {
             return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-        }
-
-        public static Vector3 operator *(Vector3 a, float d)
-        {
-            return new Vector3(a.x * d, a.y * d, a.z * d);
         }
 
         public override string ToString()
@@ -109,11 +99,6 @@ namespace UnityEngine
         public static Color green
         {
             get { return new Color(0f, 1f, 0f); }
-        }
-
-        public override string ToString()
-        {
-            return "RGBA(" + r.ToString("F3") + ", " + g.ToString("F3") + ", " + b.ToString("F3") + ", " + a.ToString("F3") + ")";
         }
     }
 

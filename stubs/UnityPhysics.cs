@@ -36,12 +36,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public float distance { get; internal set; }
-
-        public Transform transform
-        {
-            get { return collider == null ? null : collider.transform; }
-        }
     }
 
     public class Collider : Component
@@ -72,7 +66,7 @@ namespace UnityEngine
                 if (hit && near < best)
                 {
                     best = near;
-                    hitInfo = new RaycastHit { collider = box, distance = near };
+                    hitInfo = new RaycastHit { collider = box };
                 }
             }
             return hitInfo.collider != null;
