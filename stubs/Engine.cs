@@ -535,11 +535,7 @@ namespace UnityEngine
             }
             try
             {
-                object result = method.Invoke(mb, null);
-                if (result is IEnumerator routine && name == "Start")
-                {
-                    mb.StartCoroutine(routine);
-                }
+                method.Invoke(mb, null);
             }
             catch (TargetInvocationException e)
             {

@@ -95,11 +95,6 @@ namespace UnityEngine
             }
             return found.ToArray();
         }
-
-        public override string ToString()
-        {
-            return name + " (" + GetType().Name + ")";
-        }
     }
 
     public sealed class GameObject : Object
