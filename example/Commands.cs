@@ -256,9 +256,6 @@ public class Commands
                 case LED l:
                     text += " led=" + (l._ledState ? "lit" : "dark");
                     break;
-                case Switch_ON_OFF w:
-                    text += " switch=" + (w._output ? "on" : "off");
-                    break;
                 case JumperComponent j:
                     text += " jumper=" + (j._jumperState ? "whole" : "cut");
                     break;
@@ -279,8 +276,18 @@ public class Commands
                     break;
             }
         }
+        if (target.GetComponent<AudioSource>() != null)
+        {
+            text += " playing=" + string.Join(",", target.GetComponents<AudioSource>().Where(s => s.isPlaying).Select(s => s.clip.name));
+        }
         foreach (Transform child in target.transform)
         {
+            // A switch's lever stands at -72 degrees when on and -107 when off.
+            if (child.name == "Lever" && target.GetComponent<Switch_ON_OFF>() != null)
+            {
+                float angle = child.localRotation.eulerAngles.x;
+                text += " switch=" + (angle == -72f ? "on" : "off") + " lever=" + angle.ToString(CultureInfo.InvariantCulture);
+            }
             if (child.GetComponent<OutputPiece>() is OutputPiece output)
             {
                 text += " " + child.name + "=" + (output._outputState ? "high" : "low");
