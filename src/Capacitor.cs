@@ -130,7 +130,7 @@ public class Capacitor : MonoBehaviour
     /// </summary>
     IEnumerator ChargeDelay(int _type)
     {
-        for (var i = _capacitorCharge; i <= _type; i++)
+        for (var i = _capacitorCharge; i < _type; i++)
         {
             yield return new WaitForSeconds(_chargeDelay);
 

@@ -65,7 +65,7 @@ public class Condition_Level_25 : MonoBehaviour
         // A state change in these 0.1 seconds, such as a red going out, stops completion.
         yield return new WaitForSeconds(0.1f);
 
-        if ((_ledRed_1._ledState) && (_ledRed_2._ledState) && !_ledBlue_1._ledState && !_ledBlue_2._ledState)
+        if (!GameManager.instance.levelEnded && !GameManager.instance.levelFailed && (_ledRed_1._ledState) && (_ledRed_2._ledState) && !_ledBlue_1._ledState && !_ledBlue_2._ledState)
         {
             GameManager.instance.LevelEnded();
             Debug.Log("Level Ended");

@@ -69,7 +69,7 @@ public class Condition_Level_28 : MonoBehaviour
     {
         yield return new WaitForSeconds(0.1f);
 
-        if ((_ledRed_1._ledState) && (_ledRed_2._ledState) && (_ledRed_3._ledState) && !_ledBlue_1._ledState && !_ledBlue_2._ledState)
+        if (!GameManager.instance.levelEnded && !GameManager.instance.levelFailed && (_ledRed_1._ledState) && (_ledRed_2._ledState) && (_ledRed_3._ledState) && !_ledBlue_1._ledState && !_ledBlue_2._ledState)
         {
             GameManager.instance.LevelEnded();
             Debug.Log("Level Ended");

@@ -48,7 +48,7 @@ public class Condition_Level_47 : MonoBehaviour
     IEnumerator EndLevelDoubleCheck()
     {
         yield return new WaitForSeconds(0.25f);
-        if (_ledRed_1._ledState && _ledRed_2._ledState)
+        if (!GameManager.instance.levelEnded && !GameManager.instance.levelFailed && _ledRed_1._ledState && _ledRed_2._ledState)
         {
             GameManager.instance.LevelEnded();
             Debug.Log("Level Ended");

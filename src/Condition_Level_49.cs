@@ -56,7 +56,7 @@ public class Condition_Level_49 : MonoBehaviour
     IEnumerator LevelFailedDoubleCheck()
     {
         yield return new WaitForSeconds(0.25f);
-        if (_ledBlue_1._ledState)
+        if (!GameManager.instance.levelEnded && !GameManager.instance.levelFailed && _ledBlue_1._ledState)
         {
             GameManager.instance.LevelFailed();
             Debug.Log("Level Failed");

@@ -56,7 +56,7 @@ public class Condition_Level_50 : MonoBehaviour
     IEnumerator LevelFailedDoubleCheck()
     {
         yield return new WaitForSeconds(0.1f);
-        if (_ledBlue_1._ledState)
+        if (!GameManager.instance.levelEnded && !GameManager.instance.levelFailed && _ledBlue_1._ledState)
         {
             GameManager.instance.LevelFailed();
             Debug.Log("Level Failed");

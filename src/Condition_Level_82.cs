@@ -37,7 +37,7 @@ public class Condition_Level_82 : MonoBehaviour
     {
         // Both reds must still be lit 0.1 s later, so a brief flicker doesn't complete the level.
         yield return new WaitForSeconds(0.1f);
-        if (_ledRed_1._ledState && _ledRed_2._ledState)
+        if (!GameManager.instance.levelEnded && !GameManager.instance.levelFailed && _ledRed_1._ledState && _ledRed_2._ledState)
         {
             GameManager.instance.LevelEnded();
             Debug.Log("Level Ended");

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -49,11 +50,11 @@ public class EndGameManager : MonoBehaviour, IDataPersistence
     public void LoadData(GameData data)
     {
         //Load in all data, apply game statistics, set end game manangement variables
-        allGameBestTime = data.levelBestTimes[1];
-        allGameWorstTime = data.levelBestTimes[1];
+        allGameBestTime = data.levelBestTimes.Values.FirstOrDefault();
+        allGameWorstTime = data.levelBestTimes.Values.FirstOrDefault();
 
         Debug.Log("Level Best Times List Size: " + data.levelBestTimes.Count);
-        for(int i = 1; i <= data.levelBestTimes.Count; i++)
+        foreach(int i in data.levelBestTimes.Keys)
         {
             if(data.levelBestTimes[i] < allGameBestTime)
             {
@@ -70,10 +71,10 @@ public class EndGameManager : MonoBehaviour, IDataPersistence
             if(data.levelBestTimes[i] < 10)
             {
                 tierThreeAmount += 1;
-            } else if(data.levelBestTimes[i] > 10 && data.levelBestTimes[i] < 20)
+            } else if(data.levelBestTimes[i] >= 10 && data.levelBestTimes[i] < 20)
             {
                 tierTwoAmount += 1;
-            } else if(data.levelBestTimes[i] > 20 && data.levelBestTimes[i] < 30)
+            } else if(data.levelBestTimes[i] >= 20 && data.levelBestTimes[i] < 30)
             {
                 tierOneAmount += 1;
             }else

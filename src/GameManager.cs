@@ -267,10 +267,10 @@ public class GameManager : MonoBehaviour, IDataPersistence
         if(bestTime < 10)
         {
             playerLevelTier = 3;
-        }else if(bestTime > 10 && bestTime < 20)
+        }else if(bestTime >= 10 && bestTime < 20)
         {
             playerLevelTier = 2;
-        }else if(bestTime > 20 && bestTime < 30)
+        }else if(bestTime >= 20 && bestTime < 30)
         {
             playerLevelTier = 1;
         }else

@@ -72,12 +72,12 @@ public class LevelButton : MonoBehaviour, IDataPersistence
             _levelPlayerTierImage.sprite = UIManagerMenu.instance.TierThreeSprite;
         }
         //archived tier two - times between 10 seconds and 20 seconds
-        else if(_levelBestTime > 10f && _levelBestTime < 20f)
+        else if(_levelBestTime >= 10f && _levelBestTime < 20f)
         {
             _levelPlayerTierImage.sprite = UIManagerMenu.instance.TierTwoSprite;
         }
         //archived tier one - times between 20 seconds and 30 seconds
-        else if(_levelBestTime > 20f && _levelBestTime < 30f)
+        else if(_levelBestTime >= 20f && _levelBestTime < 30f)
         {
             _levelPlayerTierImage.sprite = UIManagerMenu.instance.TierOneSprite;
         }

@@ -94,7 +94,7 @@ public class Switch_ON_OFF : MonoBehaviour, IInteractible
         }
         else
         {
-            if (switchMaterial != null && switchOnTexture != null)
+            if (switchMaterial != null && switchOffTexture != null)
             {
                 switchMaterial.mainTexture = switchOffTexture;
                 switchObject.transform.localRotation = Quaternion.Euler(-107f, 0f, 0f);

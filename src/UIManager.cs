@@ -51,8 +51,7 @@ public class UIManager : MonoBehaviour
     private bool isOnInformationMenu = false;
     private bool isOnCompMenu = false;
     /// <summary>
-    /// Remembers which component panel is open so PauseGame and CompPanelChecker can close that
-    /// same panel.
+    /// Remembers which component panel is open so PauseGame can close that same panel.
     /// </summary>
     int compPanel_index = 0;
 
@@ -402,17 +401,16 @@ public class UIManager : MonoBehaviour
 
     public void DisableComponentPanel(int id)
     {
-        componentPanels[id].componentPanel.transform.DOScaleY(0f, .5f).SetEase(Ease.InOutBack).OnComplete(CompPanelChecker);
+        componentPanels[id].componentPanel.transform.DOScaleY(0f, .5f).SetEase(Ease.InOutBack).OnComplete(() => CompPanelChecker(id));
+        isOnCompMenu = false;
     }
 
     /// <summary>
-    /// Uses the stored index, not the id passed to DisableComponentPanel, so if another panel was
-    /// opened before the tween ends, that panel is the one deactivated.
+    /// Deactivates the panel whose close tween ended, even if another panel was opened meanwhile.
     /// </summary>
-    void CompPanelChecker()
+    void CompPanelChecker(int id)
     {
-        componentPanels[compPanel_index].componentPanel.SetActive(false);
-        isOnCompMenu = false;
+        componentPanels[id].componentPanel.SetActive(false);
     }
 
     public void EnableTruthTabelPanel(int id)
@@ -431,16 +429,15 @@ public class UIManager : MonoBehaviour
 
     public void DisableTruthTabelPanel(int id)
     {
-        truthTablesPanels[id].transform.DOScaleY(0f, .5f).SetEase(Ease.InOutBack).OnComplete(TruthTabelPanelChecker);
+        truthTablesPanels[id].transform.DOScaleY(0f, .5f).SetEase(Ease.InOutBack).OnComplete(() => TruthTabelPanelChecker(id));
     }
 
     /// <summary>
-    /// Likewise deactivates whichever truth table was opened last, not necessarily the one whose
-    /// tween finished.
+    /// Likewise deactivates the truth table whose close tween ended.
     /// </summary>
-    void TruthTabelPanelChecker()
+    void TruthTabelPanelChecker(int id)
     {
-        truthTablesPanels[truthTabelPanel_index].SetActive(false);
+        truthTablesPanels[id].SetActive(false);
     }
 
     public void ButtonSelect()

@@ -61,9 +61,9 @@ public class WaveGenerator : MonoBehaviour
                     y = Mathf.Sin(2 * Mathf.PI * frequency * ((x + (planeWidth / 2)) / planeWidth) + phaseShift + currentTime * timeSpeed) > 0f ? amplitude : -amplitude;
                     break;
                 case WaveType.Triangle:
-                    // PingPong gives 0..1, and the scale maps it to -1..1 before amplitude is
-                    // applied.
-                    y = (Mathf.PingPong(2 * Mathf.PI * frequency * ((x + (planeWidth / 2)) / planeWidth) + phaseShift + currentTime * timeSpeed, 1f) * 2f - 1f) * amplitude;
+                    // The phase is divided by pi so that PingPong's period of 2 matches the sine's 2 pi;
+                    // PingPong gives 0..1, and the scale maps it to -1..1 before amplitude is applied.
+                    y = (Mathf.PingPong((2 * Mathf.PI * frequency * ((x + (planeWidth / 2)) / planeWidth) + phaseShift + currentTime * timeSpeed) / Mathf.PI, 1f) * 2f - 1f) * amplitude;
                     break;
             }
 

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WaveRenderer : MonoBehaviour
 {
-    public float frequency = 440f;
+    public float frequency = 1f;
     public float amplitude = 1f;
     public int resolution = 100;
     public float width = 0.1f;

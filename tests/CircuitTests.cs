@@ -276,6 +276,7 @@ public class CircuitTests
             GameObject square = Scenes.Make("SquareRenderer");
             square.AddComponent<LineRenderer>();
             square.AddComponent<WaveRenderer>().frequency = 2f;
+            Scenes.Make("DefaultRenderer").AddComponent<LineRenderer>().gameObject.AddComponent<WaveRenderer>();
         });
         play.Frames(1);
         LineRenderer sine = play.Get<LineRenderer>("Sine");
@@ -288,10 +289,12 @@ public class CircuitTests
             float phase = 2 * Mathf.PI * (i / 99f) + Time.time * 2f;
             Assert.Equal(2f + 0.8f * Mathf.Sin(phase), sine.GetPosition(i).y, 3);
             Assert.Equal(2f + (Mathf.Sin(phase) > 0 ? 0.8f : -0.8f), play.Get<LineRenderer>("Square").GetPosition(i).y, 3);
-            float triangle = (Mathf.PingPong(phase, 1f) * 2f - 1f) * 0.8f;
+            float triangle = (Mathf.PingPong(phase / Mathf.PI, 1f) * 2f - 1f) * 0.8f;
             Assert.Equal(2f + triangle, play.Get<LineRenderer>("Triangle").GetPosition(i).y, 3);
             Assert.Equal(1f, System.Math.Abs(play.Get<LineRenderer>("SquareRenderer").GetPosition(i).y), 3);
         }
+        LineRenderer oneCycle = play.Get<LineRenderer>("DefaultRenderer");
+        Assert.Equal(1, Enumerable.Range(1, 99).Count(i => oneCycle.GetPosition(i).y != oneCycle.GetPosition(i - 1).y));
         float before = sine.GetPosition(10).y;
         play.Wait(0.3f);
         Assert.NotEqual(before, sine.GetPosition(10).y);

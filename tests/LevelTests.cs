@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Cinemachine;
@@ -79,6 +80,36 @@ public class LevelTests
         Assert.False(GameManager.instance.levelEnded);
         play.Wait(0.1f);
         Assert.True(GameManager.instance.levelEnded);
+        play.Wait(delay + 0.1f);
+        Assert.Single(play.Logs, log => log == "Level Ended");
+    }
+
+    [Fact]
+    public void DoubleCheckedFailuresFailOnceAndNotAfterAWin()
+    {
+        using (var play = new Play())
+        {
+            OutputPiece[] sources = Sources(play, leds => Scenes.Add<Condition_Level_49>(Scenes.Make("Condition"), "_ledRed_1", leds[0], "_ledBlue_1", leds[1]), 2);
+            play.Wait(1.1f);
+            sources[1]._outputState = true;
+            play.Wait(0.5f);
+            Assert.True(GameManager.instance.levelFailed);
+            Assert.Single(play.Logs, log => log == "Level Failed");
+        }
+        using (var play = new Play())
+        {
+            OutputPiece[] sources = Sources(play, leds => Scenes.Add<Condition_Level_50>(Scenes.Make("Condition"),
+                "_ledRed_1", leds[0], "_ledRed_2", leds[1], "_ledBlue_1", leds[2]), 3);
+            play.Wait(1.1f);
+            sources[0]._outputState = sources[1]._outputState = sources[2]._outputState = true;
+            play.Frames(2);
+            sources[2]._outputState = false;
+            play.Frames(2);
+            Assert.True(GameManager.instance.levelEnded);
+            sources[2]._outputState = true;
+            play.Wait(0.2f);
+            Assert.False(GameManager.instance.levelFailed);
+        }
     }
 
     [Fact]
@@ -179,7 +210,15 @@ public class LevelTests
         Assert.True(play.Shown("PausePanel"));
         play.Run("click ComponentButton", "wait 0.9");
         Assert.True(play.Shown("ComponentPanel"));
-        play.Run("click ComponentBackButton", "wait 0.9", "click TruthTableButton", "wait 0.9");
+        Play.Field<List<ComponentPanels>>(UIManager.instance, "componentPanels").Add(new ComponentPanels { componentPanel = Scenes.Make("SecondPanel") });
+        UIManager.instance.DisableComponentPanel(0);
+        UIManager.instance.EnableComponentPanel(1);
+        play.Wait(0.9f);
+        Assert.True(play.Shown("SecondPanel"));
+        Assert.False(play.Shown("ComponentPanel"));
+        UIManager.instance.DisableComponentPanel(1);
+        UIManager.instance.EnableComponentPanel(0);
+        play.Run("wait 0.9", "click ComponentBackButton", "wait 0.9", "click TruthTableButton", "wait 0.9");
         Assert.False(play.Shown("ComponentPanel"));
         Assert.True(play.Shown("TruthTablePanel"));
         play.Run("click TruthTableBackButton", "wait 0.9");

@@ -56,7 +56,7 @@ public class MenuTests
         play.Save(Play.Data(2, 45f, 10f, 5f));
         play.Menu().Run("click PlayButton", "wait 0.4", "click LevelsGroupButton", "wait 0.4");
         Assert.Equal("_tierZeroSprite", play.Sprite("TierEmblem1"));
-        Assert.Equal("_tierZeroSprite", play.Sprite("TierEmblem2"));
+        Assert.Equal("_tierTwoSprite", play.Sprite("TierEmblem2"));
         Assert.Equal("_noTierSprite", play.Sprite("TierEmblem3"));
     }
 
@@ -166,6 +166,18 @@ public class MenuTests
 
         play.Run("click EndGameMenuButton", "wait 1.1");
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+
+        play.Restart();
+        var gaps = new GameData();
+        gaps.levelBestTimes.Add(2, 12f);
+        gaps.levelBestTimes.Add(3, 31f);
+        play.Save(gaps);
+        Scenes.RegisterAll();
+        SceneManager.LoadScene(Scenes.EndGame);
+        play.Frames(2);
+        Assert.Equal("00:12:00", play.Text("AllGameBestTimeText"));
+        Assert.Equal("00:31:00", play.Text("AllGameWorstTimeText"));
+        Assert.Equal("1.11%", play.Text("TierZeroPercentageText"));
     }
 
     [Fact]
