@@ -200,7 +200,7 @@ public class UIManager : MonoBehaviour
             pausePanel.transform.DOScaleY(1f, .5f).SetEase(Ease.InOutBack);
             buttonToSelectOnPause.Select();
 
-            gameplayPanel.gameObject.GetComponent<CanvasGroup>().DOFade(0f, .3f).OnComplete(() =>
+            gameplayPanel.GetComponent<CanvasGroup>().DOFade(0f, .3f).OnComplete(() =>
             {
                 gameplayPanel.SetActive(false);
             });
@@ -214,14 +214,14 @@ public class UIManager : MonoBehaviour
                 DisableInformationsPanel();
 
                 gameplayPanel.SetActive(true);
-                gameplayPanel.gameObject.GetComponent<CanvasGroup>().DOFade(1f, .3f);
+                gameplayPanel.GetComponent<CanvasGroup>().DOFade(1f, .3f);
             }
             else if(isOnCompMenu)
             {
                 DisableComponentPanel(compPanel_index);
 
                 gameplayPanel.SetActive(true);
-                gameplayPanel.gameObject.GetComponent<CanvasGroup>().DOFade(1f, .3f);
+                gameplayPanel.GetComponent<CanvasGroup>().DOFade(1f, .3f);
             }
             else
             {
@@ -230,7 +230,7 @@ public class UIManager : MonoBehaviour
                 pausePanel.transform.DOScaleY(0f, .5f).SetEase(Ease.InOutBack).OnComplete(LevelPauseUIChecker);
 
                 gameplayPanel.SetActive(true);
-                gameplayPanel.gameObject.GetComponent<CanvasGroup>().DOFade(1f, .3f);
+                gameplayPanel.GetComponent<CanvasGroup>().DOFade(1f, .3f);
             }
         }
     }
@@ -253,7 +253,7 @@ public class UIManager : MonoBehaviour
             buttonToSelectOnLevelCompleted.Select();
 
             // The HUD is faded out but, unlike in PauseGame, left active.
-            gameplayPanel.gameObject.GetComponent<CanvasGroup>().DOFade(0f, .3f);
+            gameplayPanel.GetComponent<CanvasGroup>().DOFade(0f, .3f);
 
             ShowStatusPanel();
         }
@@ -307,9 +307,9 @@ public class UIManager : MonoBehaviour
 
     private void GameplayPanel_Enable()
     {
-        gameplayPanel.gameObject.GetComponent<CanvasGroup>().alpha = 0;
+        gameplayPanel.GetComponent<CanvasGroup>().alpha = 0;
         gameplayPanel.SetActive(true);
-        gameplayPanel.gameObject.GetComponent<CanvasGroup>().DOFade(1f, .3f);
+        gameplayPanel.GetComponent<CanvasGroup>().DOFade(1f, .3f);
     }
 
     public void Zoom_Instruction()
@@ -595,7 +595,7 @@ public class UIManager : MonoBehaviour
 
     void ShowStatusPanel()
     {
-        _statusPanelObject.GetComponent<UnityEngine.CanvasGroup>().alpha = 0;
+        _statusPanelObject.GetComponent<CanvasGroup>().alpha = 0;
         _statusPanelObject.SetActive(true);
 
         _levelCompletionTimeText.text = FormatTime(GameManager.instance.CompletionTime);
@@ -618,7 +618,7 @@ public class UIManager : MonoBehaviour
                 break;
         }
 
-        _statusPanelObject.GetComponent<UnityEngine.CanvasGroup>().DOFade(1f, .5f);
+        _statusPanelObject.GetComponent<CanvasGroup>().DOFade(1f, .5f);
     }
 
     /// <summary>

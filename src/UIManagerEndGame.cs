@@ -69,7 +69,7 @@ public class UIManagerEndGame : MonoBehaviour
     /// </summary>
     public string CalculatePercentageOfNinety(int value)
     {
-        float numberCalculated = ((float)value / 90f) * 100f;
+        float numberCalculated = value / 90f * 100f;
         return numberCalculated.ToString("F2") + "%";
     }
 

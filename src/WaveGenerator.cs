@@ -72,7 +72,7 @@ public class WaveGenerator : MonoBehaviour
 
             // Moved 0.01 along -z so the line is drawn just off the plane surface instead of on
             // it.
-            lineRenderer.SetPosition(i, new Vector3(_planeScreen.gameObject.transform.position.x + x, _planeScreen.gameObject.transform.position.y + y, _planeScreen.gameObject.transform.position.z - .01f));
+            lineRenderer.SetPosition(i, new Vector3(_planeScreen.transform.position.x + x, _planeScreen.transform.position.y + y, _planeScreen.transform.position.z - .01f));
         }
     }
 }
