@@ -80,7 +80,7 @@ public class Capacitor : MonoBehaviour
             }
             else
             {
-                DischarchCapacitor();
+                DischargeCapacitor();
             }
 
             _previousInputState = _inputScript._inputState;
@@ -120,7 +120,7 @@ public class Capacitor : MonoBehaviour
         else if (_capType == CapacitorType.ten_seconds)
         {
             _currentCoroutine = StartCoroutine(ChargeDelay(10));
-        };
+        }
     }
 
     /// <summary>
@@ -143,7 +143,7 @@ public class Capacitor : MonoBehaviour
         }
     }
 
-    void DischarchCapacitor()
+    void DischargeCapacitor()
     {
         if (_currentCoroutine != null)
         {
