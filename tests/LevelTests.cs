@@ -190,10 +190,7 @@ public class LevelTests
     [Fact]
     public void HelpPanelsNotificationsCursorsAndInstructionsFollowThePlayer()
     {
-        using var play = new Play();
-        Scenes.RegisterAll();
-        SceneManager.LoadScene(1);
-        play.Wait(2.1f);
+        using var play = new Play().Level(1);
         Assert.True(play.Shown("StartNotification"));
         Assert.False(play.Shown("HintNotification"));
         play.Wait(2.1f);
